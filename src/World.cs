@@ -72,45 +72,43 @@ namespace Game
             switch (k)
             {
                 case "w":
+                    Feld[y, x] = " ";
                     y--;
                     if (y < 1)
                     {
                         y = 1;
                     }
-                    // Clearing the previous cell after clamping also blanks the marker's own cell
-                    // at the wall, before it is redrawn.
-                    Feld[(y + 1), x] = " ";
                     Feld[y, x] = b;
                     break;
 
                 case "a":
+                    Feld[y, x] = " ";
                     x--;
                     if (x < 1)
                     {
                         x = 1;
                     }
-                    Feld[y, x + 1] = " ";
                     Feld[y, (x)] = b;
                     break;
 
                 case "d":
+                    Feld[y, x] = " ";
                     x++;
                     // The rightmost column holds the border, so the marker stops one short of it.
                     if (x == breite - 1)
                     {
                         x = breite - 2;
                     }
-                    Feld[y, x - 1] = " ";
                     Feld[y, (x)] = b;
                     break;
 
                 case "s":
+                    Feld[y, x] = " ";
                     y++;
                     if (y == höhe - 1)
                     {
                         y = höhe - 2;
                     }
-                    Feld[y - 1, x] = " ";
                     Feld[y, (x)] = b;
                     break;
             }

@@ -86,10 +86,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EachMoveOntoTheTargetScores()
+        public void EachMoveOntoTheTargetScoresAndTheBorderStaysWhole()
         {
-            var (_, score) = Play(1, 1, "wasd");
+            var (rows, score) = Play(1, 1, "wasd");
             Assert.Equal("Score: 4", score);
+            // Pushing into the border leaves it whole.
+            Assert.Equal(new[] { " + + +", " + . +", " + + +" }, rows);
         }
     }
 }
