@@ -24,6 +24,7 @@ namespace Game.Tests
             game.OutputDataReceived += (_, e) => { lock (lines) lines.Add(e.Data ?? ""); };
             game.BeginOutputReadLine();
             int ScoreLines() { lock (lines) return lines.Count(l => l.Contains("Score:")); }
+            string Output() { lock (lines) return string.Join("\n", lines); }
             try
             {
                 game.StandardInput.Write(breite + "\r" + höhe + "\r");
@@ -33,7 +34,7 @@ namespace Game.Tests
                     DateTime deadline = DateTime.Now.AddSeconds(30);
                     while (ScoreLines() < screens)
                     {
-                        Assert.True(DateTime.Now < deadline, "no screen " + screens + ": " + string.Join("\n", lines));
+                        Assert.True(DateTime.Now < deadline, "no screen " + screens + ": " + Output());
                         Thread.Sleep(50);
                     }
                     if (screens <= keys.Length)
