@@ -18,13 +18,17 @@ namespace Game
 
         public World() //Konstruktor
         {
-            Console.Write("Breite des Feldes: ");
-            breite = int.Parse(Console.ReadLine());
+            do
+            {
+                Console.Write("Breite des Feldes: ");
+            } while (!int.TryParse(Console.ReadLine(), out breite) || breite < 1);
             // Two is added so the border sits outside the playable area; entering 5 gives a 7-wide
             // array with columns 1 to 5 free.
             breite = breite + 2;
-            Console.Write("Höhe des Feldes: ");
-            höhe = int.Parse(Console.ReadLine());
+            do
+            {
+                Console.Write("Höhe des Feldes: ");
+            } while (!int.TryParse(Console.ReadLine(), out höhe) || höhe < 1);
             höhe = höhe + 2;
             // The array is indexed row first, so every access is Feld[y, x].
             Feld = new string[höhe, breite];

@@ -10,8 +10,9 @@ namespace Game.Tests
     public class GameTests
     {
         // Runs the built game under a terminal as a player does: types the sizes, then each key once the
-        // previous screen is drawn, and returns the last screen's rows and its Score line.
-        static (string[] rows, string score) Play(int breite, int höhe, string keys)
+        // previous screen is drawn, and returns the last screen's rows and its Score line. The lines in wrong
+        // are typed before each size.
+        static (string[] rows, string score) Play(int breite, int höhe, string keys, string wrong = "")
         {
             var start = new ProcessStartInfo("script", "-qfec \"dotnet Game.dll\" /dev/null")
             {
@@ -27,7 +28,7 @@ namespace Game.Tests
             string Output() { lock (lines) return string.Join("\n", lines); }
             try
             {
-                game.StandardInput.Write(breite + "\r" + höhe + "\r");
+                game.StandardInput.Write(wrong + breite + "\r" + wrong + höhe + "\r");
                 game.StandardInput.Flush();
                 for (int screens = 1; screens <= keys.Length + 1; screens++)
                 {
@@ -64,7 +65,8 @@ namespace Game.Tests
         [Fact]
         public void StartDrawsTheBorderedFieldWithOneTargetAndNoScore()
         {
-            var (rows, score) = Play(5, 3, "");
+            // A size that is no number, or less than one, is asked for again.
+            var (rows, score) = Play(5, 3, "", "x\r\r0\r");
             Assert.Equal(5, rows.Length);
             Assert.Equal(" + + + + + + +", rows[0]);
             Assert.Equal(" + + + + + + +", rows[4]);
