@@ -76,7 +76,7 @@ namespace Game
             switch (k)
             {
                 case "w":
-                    Feld[y, x] = " ";
+                    Feld[y, x] = x == xp && y == yp ? "." : " ";
                     y--;
                     if (y < 1)
                     {
@@ -86,7 +86,7 @@ namespace Game
                     break;
 
                 case "a":
-                    Feld[y, x] = " ";
+                    Feld[y, x] = x == xp && y == yp ? "." : " ";
                     x--;
                     if (x < 1)
                     {
@@ -96,7 +96,7 @@ namespace Game
                     break;
 
                 case "d":
-                    Feld[y, x] = " ";
+                    Feld[y, x] = x == xp && y == yp ? "." : " ";
                     x++;
                     // The rightmost column holds the border, so the marker stops one short of it.
                     if (x == breite - 1)
@@ -107,7 +107,7 @@ namespace Game
                     break;
 
                 case "s":
-                    Feld[y, x] = " ";
+                    Feld[y, x] = x == xp && y == yp ? "." : " ";
                     y++;
                     if (y == höhe - 1)
                     {

@@ -11,7 +11,7 @@ namespace Game.Tests
     {
         // Runs the built game under a terminal as a player does: types the sizes, then each key once the
         // previous screen is drawn, and returns the last screen's rows and its Score line. The lines in wrong
-        // are typed before each size.
+        // are typed before each size, and every screen must show the target once.
         static (string[] rows, string score) Play(int breite, int höhe, string keys, string wrong = "")
         {
             var start = new ProcessStartInfo("script", "-qfec \"dotnet Game.dll\" /dev/null")
@@ -51,6 +51,7 @@ namespace Game.Tests
             }
             lock (lines)
             {
+                Assert.Equal(keys.Length + 1, lines.Count(l => l.Contains('.')));
                 int last = lines.FindLastIndex(l => l.Contains("Score:"));
                 // A blank line stands between the rows and the Score line; the first row can follow the echoed key.
                 string[] rows = lines.GetRange(last - 1 - (höhe + 2), höhe + 2).Select(l => l[^(2 * (breite + 2))..]).ToArray();
@@ -95,6 +96,9 @@ namespace Game.Tests
             Assert.Equal("Score: 4", score);
             // Pushing into the border leaves it whole.
             Assert.Equal(new[] { " + + +", " + . +", " + + +" }, rows);
+
+            // A target placed on the marker's cell stays when the marker steps off it.
+            Play(2, 1, "adadadadadadadadadad");
         }
     }
 }
