@@ -8,7 +8,7 @@ namespace Game
         int breite;
         int höhe;
         string[,] Feld;
-        string b = "o";
+        string player = "o";
         int x;
         int y;
         int xp;
@@ -82,7 +82,7 @@ namespace Game
                     {
                         y = 1;
                     }
-                    Feld[y, x] = b;
+                    Feld[y, x] = player;
                     break;
 
                 case "a":
@@ -92,7 +92,7 @@ namespace Game
                     {
                         x = 1;
                     }
-                    Feld[y, (x)] = b;
+                    Feld[y, (x)] = player;
                     break;
 
                 case "d":
@@ -103,7 +103,7 @@ namespace Game
                     {
                         x = breite - 2;
                     }
-                    Feld[y, (x)] = b;
+                    Feld[y, (x)] = player;
                     break;
 
                 case "s":
@@ -113,7 +113,7 @@ namespace Game
                     {
                         y = höhe - 2;
                     }
-                    Feld[y, (x)] = b;
+                    Feld[y, (x)] = player;
                     break;
             }
         }
@@ -123,7 +123,7 @@ namespace Game
             // inside the border.
             x = rnd.Next(1, breite - 1);
             y = rnd.Next(1, höhe - 1);
-            Feld[y, x] = b;
+            Feld[y, x] = player;
         }
         public void createTarget()
         {
