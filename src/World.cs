@@ -92,7 +92,7 @@ namespace Game
                     {
                         x = 1;
                     }
-                    Feld[y, (x)] = player;
+                    Feld[y, x] = player;
                     break;
 
                 case "d":
@@ -103,7 +103,7 @@ namespace Game
                     {
                         x = breite - 2;
                     }
-                    Feld[y, (x)] = player;
+                    Feld[y, x] = player;
                     break;
 
                 case "s":
@@ -113,7 +113,7 @@ namespace Game
                     {
                         y = höhe - 2;
                     }
-                    Feld[y, (x)] = player;
+                    Feld[y, x] = player;
                     break;
             }
         }
