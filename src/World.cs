@@ -71,8 +71,7 @@ namespace Game
         }
         public void move()
         {
-            ConsoleKeyInfo xy = Console.ReadKey();
-            string k = xy.KeyChar.ToString();
+            string k = Console.ReadKey().KeyChar.ToString();
             switch (k)
             {
                 case "w":
